@@ -59,12 +59,14 @@ public class MainMenu : MonoBehaviour
         m_On.SetActive(false);
         // Sound = 1 means music off, 0 means on.
         PlayerPrefs.SetInt("Sound",1);
+        SoundController._sound.MusicOff();
     }
     public void MusicOn()
     {
         m_Off.SetActive(false);
         m_On.SetActive(true);
         PlayerPrefs.SetInt("Sound",0);
+        SoundController._sound.MusicOn();
     }
     void Quit() 
     {
