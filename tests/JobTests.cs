@@ -340,9 +340,9 @@ public class JobTests
     {
         ToLevel(2);
         Play("wait 1");
-        GameObject[] air = Host.Active.Where(o => o.name == "Air(Clone)").ToArray();
-        Assert.Equal(3, air.Length);
-        Assert.All(air, a => Assert.True(a.transform.position.x >= -5));
+        GameObject[] air = Host.Active.Where(o => o.name.StartsWith("Air") && o.name.EndsWith("(Clone)")).ToArray();
+        Assert.Equal(6, air.Length);
+        Assert.All(air, a => Assert.InRange(a.transform.position.x, -5, 5));
         Play("exit Arrow ArrowGate", "enter Ball EffectZone");
         Assert.NotNull(Find("Arrow(Clone)"));
         Assert.NotNull(Find("Effect(Clone)"));
