@@ -70,7 +70,10 @@ namespace UnityEngine
                 foreach (GameObject o in pressed) o.Send("OnMouseDown");
             }
             if (Input.GetMouseButtonUp(0))
+            {
                 foreach (GameObject o in pressed.Where(o => o && o.activeInHierarchy)) o.Send("OnMouseUp");
+                pressed.Clear();
+            }
             foreach (MonoBehaviour b in scripts.Where(Runs)) b.Call("Update");
             time += Time.deltaTime;
             RunInvokes();
