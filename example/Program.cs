@@ -114,7 +114,7 @@ public static class Program
         if (o.GetComponent<Button>() is Button button) parts.Add(button.interactable ? "button" : "button locked");
         if (o.GetComponent<SpriteRenderer>() is SpriteRenderer sprite) parts.Add(sprite.enabled ? $"shown, alpha {sprite.color.w:F1}" : "hidden");
         if (o.GetComponent<Rigidbody2D>() is Rigidbody2D body) parts.Add($"velocity {body.velocity}" + (body.drag > 0 ? " damped" : ""));
-        if (o.GetComponent<Collider2D>() != null && !o.GetComponent<Collider2D>().enabled) parts.Add("collider off");
+        if (o.GetComponent<Collider2D>() is Collider2D collider && !collider.enabled) parts.Add("collider off");
         if (o.GetComponent<Animator>() is Animator animator && animator.GetBool("Bounce")) parts.Add("bouncing");
         if (o.GetComponent<AudioSource>() is AudioSource music && music.playOnAwake) parts.Add(music.isPlaying ? "playing" : "stopped");
         return string.Join(", ", parts);

@@ -23,6 +23,9 @@ namespace UnityEngine
         /// <summary>The active objects of the loaded scene and those kept with DontDestroyOnLoad.</summary>
         public static IEnumerable<GameObject> Active => objects.Where(o => o.activeInHierarchy && !o.Root.prefab).ToList();
 
+        /// <summary>The components of type T on the active objects, in scene order.</summary>
+        internal static IEnumerable<T> Components<T>() => Active.SelectMany(o => o.components).OfType<T>();
+
         /// <summary>A prefab: an object kept out of the scene, for Instantiate to copy.</summary>
         public static GameObject Prefab(string name) => new GameObject(name) { prefab = true };
 
@@ -62,7 +65,7 @@ namespace UnityEngine
         public static void Frame()
         {
             StartScripts();
-            var scripts = Active.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.started).ToList();
+            var scripts = Components<MonoBehaviour>().Where(b => b.started).ToList();
             foreach (MonoBehaviour b in scripts.Where(Runs)) b.Call("FixedUpdate");
             if (Input.GetMouseButtonDown(0))
             {
@@ -86,7 +89,7 @@ namespace UnityEngine
 
         static void StartScripts()
         {
-            foreach (MonoBehaviour b in Active.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => !b.started && Runs(b)))
+            foreach (MonoBehaviour b in Components<MonoBehaviour>().Where(b => !b.started && Runs(b)))
             {
                 b.started = true;
                 b.Call("Start");

@@ -41,8 +41,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(GameObject target) => target.kept = true;
 
-        public static T FindObjectOfType<T>() where T : Object =>
-            Host.Active.SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => Host.Components<T>().FirstOrDefault();
     }
 
     public class GameObject : Object
