@@ -135,6 +135,8 @@ public static class Scenes
         Make("Switch2", 1, 3, "Doorswitch").With<CircleCollider2D>().With<SpriteRenderer>().With<DoorSwitch>();
         Make("Teleport In", -3, 0, "Teleport").With<CircleCollider2D>();
         Make("Teleport Out", 3, 0, "TeleportOut").With<CircleCollider2D>();
+        Make("Teleport In (1)", -3, 1, "Teleport").With<CircleCollider2D>();
+        Make("Teleport Out (1)", 3, 1, "TeleportOut").With<CircleCollider2D>();
         GameObject air = Host.Prefab("Air").With<Movement>(m => { m.left = true; m.speed = 20; })
             .With<DeletingObjects>(d => { d._x = d.isLeft = d.less = true; d.xValue = -5; });
         Make("AirLeft", 5, 4).With<AirLeft>(a => { a.prefab = air; a.startPos = new Vector3(5, 4, 0); });

@@ -47,6 +47,7 @@ public class BallThrowScript : MonoBehaviour
         if (!myIngame.levelComp && levelFail)
         {
             Invoke("LevelFailed", 0.5f);
+            levelFail = false;
         }
         // This collider receives OnMouseDown and OnMouseUp, so clearing coll (Goal, Pause) stops
         // further throws.

@@ -29,7 +29,7 @@ public class InGameUI : MonoBehaviour
         ballsText.text = current_balls.ToString();
     }
 
-    private void FixedUpdate()
+    private void Update()
     {
         ballsText.text = current_balls.ToString();
 

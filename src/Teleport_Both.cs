@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Teleport_Both : MonoBehaviour
 {
-    GameObject target;
+    GameObject target, arrival;
     public GameObject blueParticle;
     public GameObject redParticle;
     bool sucked = false, suckedOut = false;
@@ -122,10 +122,12 @@ public class Teleport_Both : MonoBehaviour
         suckedOut = false;
         gameObject.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
         GetComponent<Rigidbody2D>().velocity = Vel;
+        // Kept apart from target, which the next portal can change before CollidAct runs.
+        arrival = target;
         Invoke("CollidAct", 2f);
     }
     void CollidAct()
     {
-        target.GetComponent<CircleCollider2D>().enabled = true;
+        arrival.GetComponent<CircleCollider2D>().enabled = true;
     }
 }

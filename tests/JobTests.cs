@@ -207,6 +207,8 @@ public class JobTests
         Assert.Equal("LevelMenu", Scene);
         Play("click Level1", "key Escape");
         Assert.Equal("LevelMenu", Scene);
+        Play("click Level1", "click Pause", "key Escape");
+        Assert.Equal("LevelMenu", Scene);
     }
 
     [Fact]
@@ -308,6 +310,9 @@ public class JobTests
         Assert.False(Get<CircleCollider2D>("Teleport Out").enabled);
         Play("wait 0.1");
         Assert.True(Get<CircleCollider2D>("Teleport Out").enabled);
+        Play("enter Ball \"Teleport In\"", "wait 2.3", "enter Ball \"Teleport In (1)\"", "wait 2");
+        Assert.True(Get<CircleCollider2D>("Teleport Out").enabled);
+        Assert.False(Get<CircleCollider2D>("Teleport Out (1)").enabled);
     }
 
     [Fact]
