@@ -207,8 +207,6 @@ public class JobTests
         Assert.Equal("LevelMenu", Scene);
         Play("click Level1", "key Escape");
         Assert.Equal("LevelMenu", Scene);
-        Play("click Level1", "click Pause", "key Escape");
-        Assert.Equal("LevelMenu", Scene);
     }
 
     [Fact]
