@@ -61,12 +61,11 @@ namespace UnityEngine
                 pendingScene = buildIndex;
         }
 
-        /// <summary>One frame: Start for new scripts, FixedUpdate (none while time stands still), mouse messages, Update, then the Invokes that are due and a scene load.</summary>
+        /// <summary>One frame: Start for new scripts, mouse messages, Update, then the Invokes that are due and a scene load.</summary>
         public static void Frame()
         {
             StartScripts();
             var scripts = Components<MonoBehaviour>().Where(b => b.started).ToList();
-            if (Time.timeScale > 0) foreach (MonoBehaviour b in scripts.Where(Runs)) b.Call("FixedUpdate");
             if (Input.GetMouseButtonDown(0))
             {
                 pressed = Active.Where(o => EnabledCollider(o) != null).ToList();
