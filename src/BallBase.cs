@@ -21,7 +21,7 @@ public class BallBase : MonoBehaviour
             // Without a Ball, FindGameObjectWithTag would return null.
             if (GameObject.FindGameObjectsWithTag("Ball").Length > 0)
             {
-                transform.localEulerAngles = GameObject.FindGameObjectWithTag("Ball").gameObject.transform.localEulerAngles;
+                transform.localEulerAngles = GameObject.FindGameObjectWithTag("Ball").transform.localEulerAngles;
             }
         }
         if (Input.GetMouseButtonUp(0))

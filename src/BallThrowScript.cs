@@ -74,7 +74,7 @@ public class BallThrowScript : MonoBehaviour
                 {
                     if (GameObject.FindGameObjectWithTag("Ball") != null)
                     {
-                        Destroy(GameObject.FindGameObjectWithTag("Ball").gameObject);
+                        Destroy(GameObject.FindGameObjectWithTag("Ball"));
                     }
                     FindObjectOfType<Goal>().obj.SetActive(false);
                     if (currentBalls < myIngame.ballCount)

@@ -32,14 +32,14 @@ public class DoorSwitch : MonoBehaviour
     {
         if (hit.CompareTag("Ball"))
         {
-            gameObject.tag = ("Nill");
+            gameObject.tag = "Nill";
             SoundController._sound.beep.Play();
             GetComponent<SpriteRenderer>().color = new Vector4(1,1,1,0.2f);
         }
     }
     public void NewStart()
     {
-        gameObject.tag = ("Doorswitch");
+        gameObject.tag = "Doorswitch";
         GetComponent<SpriteRenderer>().color = new Vector4(1, 1, 1, 1);
     }
 }

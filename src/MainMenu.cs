@@ -15,7 +15,7 @@ public class MainMenu : MonoBehaviour
     }
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Escape) && Input.GetKeyDown(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             // The first Escape shows the banner; a later one quits after 0.5 s.
             if (PlayerPrefs.GetInt("Exit") <= 0)
