@@ -35,9 +35,9 @@ public class BallThrowScript : MonoBehaviour
         coll = true;
         levelFail = false;
         ballObj = Instantiate(ballPrefab, startPosi, Quaternion.identity);
-        // b allows one release per spawned ball to use up a throw; it is set true whenever a fresh
-        // ball is created.
-        b = true;
+        // freshBall allows one release per spawned ball to use up a throw; it is set true whenever a
+        // fresh ball is created.
+        freshBall = true;
     }
 
     void Update()
@@ -79,7 +79,7 @@ public class BallThrowScript : MonoBehaviour
                     FindObjectOfType<Goal>().obj.SetActive(false);
                     if (currentBalls < myIngame.ballCount)
                     {
-                        b = true;
+                        freshBall = true;
                         ballObj = Instantiate(ballPrefab, startPosi, Quaternion.identity);
                     }
                 }
@@ -109,7 +109,7 @@ public class BallThrowScript : MonoBehaviour
             levelFail = true;
         }
     }
-    bool b;
+    bool freshBall;
     private void OnMouseUp()
     {
         mMouseUpPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
@@ -137,14 +137,14 @@ public class BallThrowScript : MonoBehaviour
 
         if (distance > 0.2)
         {
-            if (b == true)
+            if (freshBall == true)
             {
                 if (myIngame.current_balls > 0)
                 {
                     myIngame.current_balls = myIngame.current_balls - 1;
                     currentBalls = currentBalls + 1;
                     SoundController._sound.release.Play();
-                    b = false;
+                    freshBall = false;
                 }
             }
 

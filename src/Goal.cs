@@ -55,11 +55,11 @@ public class Goal : MonoBehaviour
             goal = true;
             FindObjectOfType<InGameUI>().levelComp = true;
             Invoke("ColScaling", 0.1f);
-            Invoke("Abc", 0.5f);
+            Invoke("ShowLevelCompleted", 0.5f);
             FindObjectOfType<BallThrowScript>().coll = false;
         }
     }
-    void Abc()
+    void ShowLevelCompleted()
     {
         FindObjectOfType<InGameUI>().levelCompleted.SetActive(true);
         // Marks the scene as done. LockedLevels reads "Level"+levelname, so a button unlocks when

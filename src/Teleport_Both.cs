@@ -57,7 +57,8 @@ public class Teleport_Both : MonoBehaviour
             // The arrival portal's trigger is switched off so landing on it does not start a
             // teleport back. CollidAct turns it on again.
             target.GetComponent<CircleCollider2D>().enabled = false;
-            // Saved before zeroing so Ch can restore the same speed and direction after the jump.
+            // Saved before zeroing so RestoreMotion can restore the same speed and direction after the
+            // jump.
             Vel = GetComponent<Rigidbody2D>().velocity;
             gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
             // Kinematic so gravity and collisions do not move the object while it shrinks and
@@ -107,7 +108,7 @@ public class Teleport_Both : MonoBehaviour
         suckedOut = true;
         transform.position = target.transform.position;
         Instantiate(redParticle, target.transform.position, Quaternion.identity);
-        Invoke("Ch", 1.2f);
+        Invoke("RestoreMotion", 1.2f);
     }
     void ChangePos1()
     {
@@ -115,9 +116,9 @@ public class Teleport_Both : MonoBehaviour
         suckedOut = true;
         transform.position = target.transform.position;
         Instantiate(blueParticle, target.transform.position, Quaternion.identity);
-        Invoke("Ch", 1.2f);
+        Invoke("RestoreMotion", 1.2f);
     }
-    void Ch()
+    void RestoreMotion()
     {
         suckedOut = false;
         gameObject.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;

@@ -9,8 +9,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md, played from the start as a player types it, then the rules the
-/// jobs rest on.
+/// One test for each of the game's jobs, played from the start as a player types it, then the rules
+/// the jobs rest on.
 /// </summary>
 public class JobTests
 {
